@@ -45,7 +45,7 @@ public class Attackment : Movement
 
         // Archers stay in place and fly an arrow over half of timeT. Other soldiers move to the
         // target and back, each leg taking timeT/2.
-        if (this.transform.GetComponent<SoldierInfo>().TypeSoldier == "Archer")
+        if (attacker.TypeSoldier == "Archer")
         {
             GameObject arr = Instantiate(arrow, oldPos, Quaternion.identity);
             while (Time.time - startTime < timeT/2)
@@ -187,10 +187,14 @@ public class Attackment : Movement
             }
         }
 
-        //if attacker kills the target, move onto its position
+        //if attacker kills the target, move onto its position at once, before this plate is destroyed
         if (OfSoldier != null && OfSoldier.GetComponent<SoldierInfo>().CheckSkillSoldier("Control") && target == null)
         {
-            StartCoroutine(MoveTo());
+            board.SetSoldierEmptyOnBoard(OfSoldier);
+            attacker.XBoard = MatrixX;
+            attacker.YBoard = MatrixY;
+            attacker.SetMapCoordinates();
+            board.SetSoldierOnBoard(OfSoldier);
         }
     }
 
@@ -200,9 +204,17 @@ public class Attackment : Movement
         target.GetComponent<SoldierInfo>().GetDamage(-5);
     }
 
+    /// <summary>
+    /// The converted unit leaves its village and its old owner and joins the converter's player.
+    /// </summary>
     private void ConvertAttack()
     {
-        target.GetComponent<SoldierInfo>().OfPlayer = OfSoldier.GetComponent<SoldierInfo>().OfPlayer;
+        SoldierInfo sold = target.GetComponent<SoldierInfo>();
+        if (sold.OfVillage != null)
+            sold.OfVillage.GetComponent<Camp>().RemoveSoldierFromVillage(target);
+        sold.OfVillage = null;
+        sold.OfPlayer.GetComponent<PlayerBase>().RemoveASoldier(target);
+        OfSoldier.GetComponent<SoldierInfo>().OfPlayer.GetComponent<PlayerBase>().AddNewSoldier(target);
     }
 
     /// <summary>

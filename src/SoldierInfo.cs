@@ -159,11 +159,11 @@ public class SoldierInfo : GalradorBehavior
     #endregion
     #region method
     /// <summary>
-    /// Replaces the base Start entirely; subclasses set their stats through Activate.
+    /// SpawnSoldier has already activated and set up the unit, so Start only adds its HP badge.
     /// </summary>
     protected override void Start()
     {
-        Activate(); //active when spawned
+        SpawnUI();
     }
     #region other
     public virtual void Activate()
@@ -220,9 +220,9 @@ public class SoldierInfo : GalradorBehavior
                 {
                     // The unit's own tile is never a target.
                     if (x == xBoard && y == yBoard) continue;
-                    // Only units of another owner get attack plates; owners are compared as
-                    // Transform references.
-                    if (boardManager.GetSoldierOnBoard(x, y) != null && boardManager.GetSoldierOnBoard(x, y).GetComponent<SoldierInfo>().OfPlayer != OfPlayer)
+                    // Units of another owner get attack plates, and allies too for a healer;
+                    // owners are compared as Transform references.
+                    if (boardManager.GetSoldierOnBoard(x, y) != null && (boardManager.GetSoldierOnBoard(x, y).GetComponent<SoldierInfo>().OfPlayer != OfPlayer || CheckSkillSoldier("Healer")))
                     {
                         spamController.SpawnAttackPlates(transform, x, y, boardManager.GetSoldierOnBoard(x, y));
                     }
@@ -281,6 +281,7 @@ public class SoldierInfo : GalradorBehavior
     protected void UpdateUI()
     {
         SoldierUI soldierUI = GetComponentInChildren<SoldierUI>();
+        soldierUI.UpdateHP(HP);
     }
 
     #endregion
@@ -303,6 +304,7 @@ public class SoldierInfo : GalradorBehavior
         // There is no lower bound on damage, so a negative value heals; CheckHP caps HP at the
         // maximum.
         HP -= dam;
+        UpdateUI();
         CheckHP();
     }
     public void CheckHP()
@@ -334,8 +336,8 @@ public class SoldierInfo : GalradorBehavior
     }
     public void SetSprite()
     {
-        // The owner's NamePlayer must be one of the tribe names, or the sprite is left unchanged.
-        string color=OfPlayer.GetComponent<PlayerBase>().NamePlayer;
+        // An owner's tribe outside the four names leaves the sprite unchanged.
+        string color=OfPlayer.GetComponent<PlayerBase>().NameTribe;
         switch (color)
         {
             case "White_Wolf":

@@ -48,7 +48,7 @@ namespace StandIn
 
         public static void Reset()
         {
-            roots.ForEach(g => g.DestroyNow());
+            roots.ToList().ForEach(g => g.DestroyNow());
             roots.Clear();
             scenes.Clear();
             pendingStart.Clear();

@@ -23,6 +23,16 @@ public abstract class Play
         Do("click btnCreate");
     }
 
+    /// <summary>Puts a soldier of a player's first village on the board as the game's spawner does, ready to act.</summary>
+    protected SoldierInfo Spawn(string type, int player, int x, int y)
+    {
+        One<SpawnController>().SpawnSoldier(type, Players[player].VillOfPlayer[0], Players[player].transform, x, y);
+        Do("wait 0");
+        SoldierInfo soldier = Board.GetSoldierOnBoard(x, y).GetComponent<SoldierInfo>();
+        soldier.SetActive();
+        return soldier;
+    }
+
     protected static T One<T>() => Object.FindObjectsOfType<T>().Single();
     protected static BoardManager Board => One<BoardManager>();
     protected static PlayerBase[] Players => GameObject.Find("Players").GetComponentsInChildren<PlayerBase>();
