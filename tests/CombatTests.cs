@@ -49,6 +49,7 @@ public class CombatTests : Play
         // 2.5 * 5 * (1 - 2 * 10 / 50) = 7.5; the counter is 4 * 0.3 * 5 * (1 - 2 * 10 / 50) = 3.6.
         Assert.Equal(3, defender.HP1);
         Assert.Equal(7, attacker.HP1);
+        Assert.Equal("3", defender.GetComponentInChildren<TMPro.TMP_Text>().text);
         Assert.False(attacker.IsActive);
         Assert.Empty(Object.FindObjectsOfType<Attackment>());
     }
