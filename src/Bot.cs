@@ -98,9 +98,8 @@ public class Bot : PlayerBase
         if (sold.OfVillage != null) //Remove the soldier from its old village
             sold.OfVillage.GetComponent<Camp>().RemoveSoldierFromVillage(sold.transform);
 
-        // This loops over vill.SoldiersOfVillage while RemoveSoldierFromVillage is called on that
-        // same collection.
-        foreach (Transform s in vill.SoldiersOfVillage)//Remove the village's soldiers from it
+        // Loops over a copy, since RemoveSoldierFromVillage removes from the village's list.
+        foreach (Transform s in vill.SoldiersOfVillage.ToArray())//Remove the village's soldiers from it
         {
             if (s != null)
             {

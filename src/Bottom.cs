@@ -280,9 +280,10 @@ public class Bottom : GalradorBehavior
 
         Skills skill = GameObject.FindGameObjectWithTag("Manager").GetComponentInChildren<TurnManager>().GetThisTurnPlayer().GetComponent<Skills>();
 
-        // The tile is matched by object name, and each tile type needs its own skill before the
+        // The tile is matched by its type, and each tile type needs its own skill before the
         // button shows.
-        if (blocks.name == "berry_block")
+        string type = blocks.GetComponent<MapBlocksInfo>().TypeBlock;
+        if (type == "berry_block")
         {
             if (skill.CheckSkill("Foraging"))
             {
@@ -291,7 +292,7 @@ public class Bottom : GalradorBehavior
         }
         else
         {
-            if (blocks.name == "forest_block")
+            if (type == "forest_block")
             {
                 if (skill.CheckSkill("Chopping"))
                 {
@@ -300,7 +301,7 @@ public class Bottom : GalradorBehavior
             }
             else
             {
-                if (blocks.name == "dirt_block")
+                if (type == "dirt_block")
                 {
                     // A village can have only one sawmill, so the button is hidden once
                     // BuildSawmill is set.
@@ -311,7 +312,7 @@ public class Bottom : GalradorBehavior
                 }
                 else
                 {
-                    if (blocks.name == "ore_block")
+                    if (type == "ore_block")
                     {
                         if (skill.CheckSkill("Mining"))
                         {
@@ -320,7 +321,7 @@ public class Bottom : GalradorBehavior
                     }
                     else
                     {
-                        if (blocks.name == "soil_block")
+                        if (type == "soil_block")
                         {
                             if (skill.CheckSkill("Farming"))
                             {
@@ -329,7 +330,7 @@ public class Bottom : GalradorBehavior
                         }
                         else
                         {
-                            if (blocks.name == "stump_block")
+                            if (type == "stump_block")
                             {
                                 if (skill.CheckSkill("Planting"))
                                 {
@@ -338,7 +339,7 @@ public class Bottom : GalradorBehavior
                             }
                             else
                             {
-                                if (blocks.name == "fmeat_block" || blocks.name == "dmeat_block")
+                                if (type == "fmeat_block" || type == "dmeat_block")
                                 {
                                     if (skill.CheckSkill("Hunting"))
                                     {

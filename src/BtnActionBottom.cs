@@ -121,7 +121,7 @@ public class BtnActionBottom : BaseButton
 
 
         //far away the soldier living in this vil
-        foreach (Transform i in camp.SoldiersOfVillage)
+        foreach (Transform i in camp.SoldiersOfVillage.ToArray())
         {
             // set the village for this soldier =null
             i.GetComponent<SoldierInfo>().OfVillage = null;
@@ -132,7 +132,7 @@ public class BtnActionBottom : BaseButton
 
         // if the block an empty block, change to a village block and this village belong to this soldier
         // if the block is a village block, remove this block out of the vil of Player
-        if (villageConquer.name != "camp_block")
+        if (camp.TypeBlock != "camp_block")
         {
             camp.OfPlayer.GetComponent<PlayerBase>().RemoveAVillage(villageConquer);
             // add this block to the new 
@@ -205,6 +205,8 @@ public class BtnActionBottom : BaseButton
         retire.GetComponent<SoldierInfo>().Die();
 
         AudioContainer.TurnAudio("mTrain");
+        //hide
+        GameObject.FindGameObjectWithTag("Canvas").GetComponentInChildren<Bottom>().Hide();
     }
 
 

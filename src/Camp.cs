@@ -75,9 +75,8 @@ public class Camp : MapBlocksInfo
         NameVillage = GameObject.FindGameObjectWithTag("Manager").GetComponentInChildren<NameVillage>().GetNameVillage(OfPlayer.GetComponent<PlayerBase>().NameTribe);
         Level = 1;
 
-        // Writes the field directly so the player's total income is not changed here; only
-        // GainGoldProduct passes the change on.
-        goldProduct = 2;
+        // A camp makes no gold, so the village's 2 is passed on to its owner's income.
+        GainGoldProduct(2);
         Population = 0;
         maxPop = 2;
 

@@ -169,7 +169,7 @@ public class Skills : GalradorBehavior
                     // two gains.
                     foreach (Transform land in vill.GetComponent<Camp>().LandsOfVillage)
                     {
-                        if (land.name == "farm_block")
+                        if (land.GetComponent<MapBlocksInfo>().TypeBlock == "farm_block")
                         {
                             vill.GetComponent<Camp>().GainPop();
                         }
@@ -183,7 +183,7 @@ public class Skills : GalradorBehavior
                     foreach (Transform land in vill.GetComponent<Camp>().LandsOfVillage)
                     {
                         // Adds one gold of income for each mine block belonging to a village.
-                        if (land.name == "mine_block")
+                        if (land.GetComponent<MapBlocksInfo>().TypeBlock == "mine_block")
                         {
                             vill.GetComponent<Camp>().GainGoldProduct(1);
                         }
@@ -201,7 +201,7 @@ public class Skills : GalradorBehavior
                     }
                 }
                 break;
-            case "High Sight":
+            case "High-Sight":
                 player.BuffHighSight = true;
                 break;
             case "Climbing":
