@@ -29,7 +29,7 @@ public class Bot : PlayerBase
         // keeps back.
         if (Gold > (int)(numOfVillage * 1.5f))
         {
-            List<string> lstSold = GetComponent<SoldierCanTrain>().GetSoldierCanTrain();
+            List<string> lstSold = new List<string>(GetComponent<SoldierCanTrain>().GetSoldierCanTrain());
             yield return AITrainSoldier(lstSold,lstVillsOwner);
         }
 
@@ -143,7 +143,7 @@ public class Bot : PlayerBase
                 if (board.PositionIsOnBoard(i,j) && board.GetSoldierOnBoard(i,j) == null) //If solds can move to position i,j
                 {
                     if (!BuffClimbing)
-                        if (board.GetBlockOnBoard(i,j).GetComponent<Mountains>() || board.GetBlockOnBoard(i,j).GetComponent<Mountains>())
+                        if (board.GetBlockOnBoard(i,j).GetComponent<Mountains>() || board.GetBlockOnBoard(i,j).GetComponent<OreMountain>())
                             continue;
                     for (int x = i - sold.RAN1; x <= i + sold.RAN1; x++)
                     {
@@ -307,7 +307,7 @@ public class Bot : PlayerBase
                     if (board.PositionIsOnBoard(i, j) && board.GetSoldierOnBoard(i, j) == null)
                     {
                         if (!BuffClimbing)
-                            if (board.GetBlockOnBoard(i, j).GetComponent<Mountains>() || board.GetBlockOnBoard(i, j).GetComponent<Mountains>())
+                            if (board.GetBlockOnBoard(i, j).GetComponent<Mountains>() || board.GetBlockOnBoard(i, j).GetComponent<OreMountain>())
                                 continue;
                         // smallestDistance goes on from the soldier-to-camp distance, so only
                         // tiles at least as close to the camp as the soldier already is can be
@@ -363,7 +363,7 @@ public class Bot : PlayerBase
                 if (board.PositionIsOnBoard(i, j) && board.GetSoldierOnBoard(i, j) == null)
                 {
                     if (!BuffClimbing)
-                        if (board.GetBlockOnBoard(i, j).GetComponent<Mountains>() || board.GetBlockOnBoard(i, j).GetComponent<Mountains>())
+                        if (board.GetBlockOnBoard(i, j).GetComponent<Mountains>() || board.GetBlockOnBoard(i, j).GetComponent<OreMountain>())
                             continue;
                     // This compares the soldier's current distance, not candidate (i, j). So when
                     // it passes, the last free tile scanned is picked.
@@ -391,7 +391,7 @@ public class Bot : PlayerBase
                     if (board.PositionIsOnBoard(i, j) && board.GetSoldierOnBoard(i, j) == null)
                     {
                         if (!BuffClimbing)
-                            if (board.GetBlockOnBoard(i, j).GetComponent<Mountains>() || board.GetBlockOnBoard(i, j).GetComponent<Mountains>())
+                            if (board.GetBlockOnBoard(i, j).GetComponent<Mountains>() || board.GetBlockOnBoard(i, j).GetComponent<OreMountain>())
                                 continue;
                         yield return Move(solds, (i, j));
                         sold.SetUnActive();
@@ -413,7 +413,7 @@ public class Bot : PlayerBase
         lstVills.Reverse();
 
         // The extra copies weight the random pick: a Swordman is four times as likely as a Priest
-        // or Rider, and an Archer three times. The caller's list is extended in place.
+        // or Rider, and an Archer three times. The caller hands over a copy of the trainable list.
         if (lstSoldiers.Contains("Swordman"))
         {
             lstSoldiers.Add("Swordman");
@@ -487,9 +487,7 @@ public class Bot : PlayerBase
             for (int j = vill.YBoard - 1; j <= vill.YBoard + 1; j++)
             {
                 // The 3x3 tiles around the village are passed without a board bounds check.
-                // UpgradeLand is an iterator that is called but neither yielded nor started, so
-                // its body does not run from here.
-                UpgradeLand(board.GetBlockOnBoard(i, j));
+                yield return UpgradeLand(board.GetBlockOnBoard(i, j));
                 AudioContainer.TurnAudio("mVillage");
             }
         }
