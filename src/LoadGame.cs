@@ -54,26 +54,24 @@ public class LoadGame : GalradorBehavior
         board.SizeMap = sizeMap;
 
         txt.GetComponent<TextNotifyCenter>().SetText("Pl");
-        List<string> lstNameVill = new List<string>();
         // SpawnPlayer
         SpawnPlayerAndBot spawnPlayer = GameObject.FindGameObjectWithTag("Manager").GetComponentInChildren<SpawnPlayerAndBot>();
-        // Player lines start at index 1; every field from index 6 on is a village name.
-        // lstNameVill is not cleared between players, so each later player also gets the names
-        // already read.
+        // Player lines start at index 1; every field from index 6 on is a learnt skill. Income
+        // starts at 0 and is rebuilt from the villages added below.
         for (int i = 1; i <= nPlayers; i++)
         {
+            List<string> lstNameVill = new List<string>();
             string[] line = lines[i].Split(' ');
             string typeOfBlock = line[0];
             bool isCpu = StringToBool(line[1]);
             string tribe = line[2];
             bool random = StringToBool(line[3]);
             int gold = int.Parse(line[4]);
-            int science = int.Parse(line[5]);
             for (int j = 6; j < line.Length; j++)
             {
                 lstNameVill.Add(line[j]);
             }
-            spawnPlayer.SpawnPlayer(typeOfBlock, tribe, isCpu, random, gold, science, lstNameVill);
+            spawnPlayer.SpawnPlayer(typeOfBlock, tribe, isCpu, random, gold, 0, lstNameVill);
         }
 
         PlayerManager playerManager = GameObject.FindGameObjectWithTag("Manager").GetComponentInChildren<PlayerManager>();
@@ -105,6 +103,7 @@ public class LoadGame : GalradorBehavior
                 string typeBlock = line[2];
                 spawnCon.SpawnBlock(typeBlock, null, "", x, y);
                 board.GetBlockOnBoard(x, y).GetComponent<MapBlocksInfo>().SetSprite(typeBlock); // set lại sprite
+                board.GetBlockOnBoard(x, y).GetComponent<MapBlocksInfo>().TypeBlock = typeBlock;
                 // Only village tiles carry the extra fields: name, owner name, level, gold,
                 // population.
                 if (typeBlock == "capital_block" || typeBlock == "village_block") // nếu là 1 ngôi làng
@@ -161,6 +160,7 @@ public class LoadGame : GalradorBehavior
             Camp villScript = vill.GetComponent<Camp>();
             villScript.ClaimLand();
             villScript.OfPlayer.GetComponent<PlayerBase>().AddNewVillage(vill);
+            board.AddAVill(vill);
         }
 
         int hp = 0;
@@ -186,7 +186,7 @@ public class LoadGame : GalradorBehavior
             // player.
             string vill = line[8];
             // spawn
-            spawnCon.SpawnSoldier(typeSoldier, null, null, x, y);
+            spawnCon.SpawnSoldier(typeSoldier, null, playerManager.CheckNamePlayer(namePl), x, y);
             SoldierInfo soldierScript = board.GetSoldierOnBoard(x, y).GetComponent<SoldierInfo>();
 
             // gán lại các giá trị

@@ -34,7 +34,7 @@ public class Skills : GalradorBehavior
     }
 
     /// <summary>
-    /// Adds the saved names without applying buffs or new unit types; a null list changes nothing.
+    /// Learns the saved skills again, with their buffs and unit types; a null list changes nothing.
     /// </summary>
     public void SetListSkillFromSave(List<string> lstSaveSkill)
     {
@@ -44,10 +44,7 @@ public class Skills : GalradorBehavior
         }
         foreach (string nameSkill in lstSaveSkill)
         {
-            if (!CheckSkill(nameSkill))
-            {
-                LstSkill.Add(nameSkill);
-            }
+            AddSkill(nameSkill);
         }
     }
 
