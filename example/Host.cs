@@ -169,7 +169,7 @@ public class Host
         foreach (GameObject g in visible)
         {
             TMP_Text text = g.GetComponent<TMP_Text>();
-            if (text != null && text.text != "" && g.name != "Text") output.WriteLine("text " + Engine.PathOf(g) + ": " + text.text);
+            if (text != null && text.text != "" && g.name != "Text") output.WriteLine("text " + Engine.PathOf(g) + ": " + text.text.TrimEnd().Replace("\n", " / "));
             TMP_InputField field = g.GetComponent<TMP_InputField>();
             if (field != null) output.WriteLine("input " + Engine.PathOf(g) + ": " + field.text);
             Image image = g.GetComponent<Image>();
