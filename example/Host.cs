@@ -181,7 +181,7 @@ public class Host
         ShowBoard();
         output.WriteLine("sounds playing: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying).Select(a => a.clip?.name)));
         Camera cam = Camera.main;
-        if (cam != null) output.WriteLine("camera: " + cam.transform.position);
+        if (cam != null) output.WriteLine(FormattableString.Invariant($"camera: ({cam.transform.position.x:0.##}, {cam.transform.position.y:0.##})"));
     }
 
     void ShowBoard()

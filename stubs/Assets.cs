@@ -113,7 +113,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int Abs(int v) => Math.Abs(v);
-        public static float Abs(float v) => Math.Abs(v);
         public static int Max(int a, int b) => Math.Max(a, b);
         public static float Sqrt(float v) => (float)Math.Sqrt(v);
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
@@ -140,7 +139,6 @@ namespace UnityEngine
     public struct Vector2Int
     {
         public int x, y;
-        public Vector2Int(int x, int y) => (this.x, this.y) = (x, y);
     }
 
     public struct Vector3
@@ -155,7 +153,6 @@ namespace UnityEngine
             t = Mathf.Clamp(t, 0, 1);
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
         }
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
     public struct Quaternion

@@ -52,7 +52,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -60,8 +59,6 @@ namespace UnityEngine
             Attach(transform);
             inScene = Engine.Adding(this);
         }
-
-        public GameObject gameObject => this;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -104,7 +101,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         internal override bool IsDead => destroyed || gameObject.destroyed;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();

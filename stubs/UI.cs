@@ -69,10 +69,10 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
+    /// <summary>No other handler reads a press here, so using it changes nothing.</summary>
     public class PointerEventData
     {
-        public bool used;
-        public void Use() => used = true;
+        public void Use() { }
     }
 
     public interface IPointerDownHandler
