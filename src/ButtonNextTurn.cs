@@ -4,8 +4,8 @@ using TMPro;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Advances the turn, then clears the bottom panel mode and hides it so the old selection is not
-/// shown.
+/// Advances the turn, then clears the bottom panel mode and hides it, and removes the plates, so the
+/// old selection is neither shown nor used by the next player.
 /// </summary>
 public class ButtonNextTurn : BaseButton
 {
@@ -17,5 +17,6 @@ public class ButtonNextTurn : BaseButton
         Transform BottomUI = GameObject.FindGameObjectWithTag("Canvas").transform.Find("CanvasBottom");
         BottomUI.GetComponent<Bottom>().ModeShow = "";
         uiController.Hide(BottomUI);
+        DestroyController.DestroyMovePlates();
     }
 }

@@ -50,6 +50,7 @@ public class PlayTests : Play
         SoldierInfo mine = Spawn("Warrior", 0, 2, 2);
         SoldierInfo theirs = Spawn("Warrior", 1, 5, 5);
         theirs.SetUnActive();
+        Do("tap 2 2");
 
         Do("click Next Turn");
 
@@ -58,6 +59,7 @@ public class PlayTests : Play
         Assert.Equal(("Bob", "8 (+3)"), (Text("CanvasTop/imgPlayer/txtNamePlayer"), Text("CanvasTop/imgGold/txtPlayerGold")));
         Assert.True(theirs.IsActive);
         Assert.False(mine.IsActive);
+        Assert.Empty(Object.FindObjectsOfType<Movement>());
     }
 
     [Fact]
