@@ -18,7 +18,6 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal float wakeAt;
         internal int readyFrame;
-        internal Coroutine waitFor;
         internal bool done;
     }
 }
@@ -41,21 +40,17 @@ namespace StandIn
         /// <summary>While true, new objects are prefabs: kept out of the scene, never awakened.</summary>
         public static bool MakingPrefabs;
         public static string SceneName { get; private set; }
-        public static int FrameCount { get; private set; }
+        static int frameCount;
 
         /// <summary>Starts or frames are pending, coroutines run, or a scene waits to be loaded.</summary>
         public static bool Busy => pendingStart.Count > 0 || routines.Count > 0 || nextScene != null;
 
         public static void Reset()
         {
-            roots.ToList().ForEach(g => g.DestroyNow());
-            roots.Clear();
+            ClearScene();
             scenes.Clear();
-            pendingStart.Clear();
-            updaters.Clear();
-            routines.Clear();
             nextScene = null;
-            FrameCount = 0;
+            frameCount = 0;
             Time.time = 0;
             PlayerPrefs.values.Clear();
         }
@@ -67,18 +62,23 @@ namespace StandIn
         /// <summary>Destroys every scene object and lays out the named scene, then awakens it.</summary>
         public static void LoadScene(string name)
         {
+            ClearScene();
+            SceneName = name;
+            Hold(scenes[name]);
+        }
+
+        static void ClearScene()
+        {
             foreach (GameObject g in roots.ToList()) g.DestroyNow();
             pendingStart.Clear();
             updaters.Clear();
             routines.Clear();
-            SceneName = name;
-            Hold(scenes[name]);
         }
 
         /// <summary>One frame: time, pending Starts, Update, coroutines, then a requested scene.</summary>
         public static void Frame()
         {
-            FrameCount++;
+            frameCount++;
             Time.time += FrameTime;
             while (pendingStart.Count > 0)
             {
@@ -96,7 +96,7 @@ namespace StandIn
             foreach (Coroutine c in routines.ToList())
             {
                 if (c.done || c.owner.IsDead) c.done = true;
-                else if (c.readyFrame <= FrameCount && Time.time >= c.wakeAt && (c.waitFor == null || c.waitFor.done)) Step(c);
+                else if (c.readyFrame <= frameCount && Time.time >= c.wakeAt) Step(c);
             }
             routines.RemoveAll(c => c.done);
             Input.down = Input.up = false;
@@ -204,7 +204,6 @@ namespace StandIn
         /// <summary>Runs a coroutine up to its next yield; a yielded IEnumerator runs nested to its end.</summary>
         static void Step(Coroutine c)
         {
-            c.waitFor = null;
             while (!c.done)
             {
                 IEnumerator top = c.stack.Peek();
@@ -234,11 +233,8 @@ namespace StandIn
                     case WaitForSecondsRealtime w:
                         c.wakeAt = Time.time + w.seconds;
                         return;
-                    case Coroutine other:
-                        c.waitFor = other;
-                        return;
                     default:
-                        c.readyFrame = FrameCount + 1;
+                        c.readyFrame = frameCount + 1;
                         return;
                 }
             }
