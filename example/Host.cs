@@ -144,7 +144,8 @@ public class Host
             return;
         }
         Movement plate = UnityEngine.Object.FindObjectsOfType<Movement>().FirstOrDefault(p => p.MatrixX == x && p.MatrixY == y);
-        Transform target = plate != null ? plate.transform : board.GetSoldierOnBoard(x, y) ?? board.GetBlockOnBoard(x, y);
+        Transform soldier = board.GetSoldierOnBoard(x, y);
+        Transform target = plate != null ? plate.transform : soldier != null ? soldier : board.GetBlockOnBoard(x, y);
         if (target == null) output.WriteLine("Nothing on cell " + x + "," + y + ".");
         else Engine.MouseUp(target.gameObject);
     }
