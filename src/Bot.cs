@@ -19,6 +19,8 @@ public class Bot : PlayerBase
     #region THINKING
     public IEnumerator AIPlaying()
     {
+        // A turn given while a match is built or loaded waits a frame, until the board and UI are set up.
+        yield return null;
         GameObject.FindGameObjectWithTag("UIManager").GetComponent<UIController>().HideNT();
         List<Transform> lstVillsOwner = VillOfPlayer;
         yield return CheckSoldier();
@@ -471,7 +473,7 @@ public class Bot : PlayerBase
             // bought half the time.
             if (UnityEngine.Random.Range(2, 4) == 2)
             {
-                ChangeGold(-skill.SkillPrice);
+                ChangeGold(-(skill.SkillPrice + (numOfVillage - 1) * 2));
                 GetComponent<Skills>().AddSkill(skill.SkillName);
             }
         }
@@ -744,9 +746,11 @@ public class Bot : PlayerBase
         // pass null when no enemy had HP at or above 0.
         if (sold == null)
             yield break;
-        // The converted soldier leaves its village and old owner before joining this bot.
-        // OfVillage must not be null here.
-        sold.OfVillage.GetComponent<Camp>().RemoveSoldierFromVillage(sold.transform);
+        // The converted soldier leaves its village, if it has one, and old owner before joining
+        // this bot.
+        if (sold.OfVillage != null)
+            sold.OfVillage.GetComponent<Camp>().RemoveSoldierFromVillage(sold.transform);
+        sold.OfVillage = null;
         sold.OfPlayer.GetComponent<PlayerBase>().RemoveASoldier(sold.transform);
         AddNewSoldier(sold.transform);
         yield return WaitTime(0.5f);

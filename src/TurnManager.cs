@@ -20,6 +20,11 @@ public class TurnManager : GalradorBehavior
         if (turnPlayerList != null && turnPlayerList.Count > 0)
         {
             turnPlayer = turnPlayerList[0];
+            // A bot holding the first turn plays it as after Next Turn.
+            if (turnPlayer.GetComponent<Bot>())
+            {
+                turnPlayer.GetComponent<Bot>().StartCoroutine("AIPlaying");
+            }
         }
         else
         {
@@ -45,7 +50,7 @@ public class TurnManager : GalradorBehavior
         }
         if (turnPlayer != null && turnPlayer.GetComponent<Bot>())
         {
-            turnPlayer.GetComponent<Bot>().AIPlaying();
+            turnPlayer.GetComponent<Bot>().StartCoroutine("AIPlaying");
         }
     }
 
@@ -186,8 +191,8 @@ public class TurnManager : GalradorBehavior
     }
 
     /// <summary>
-    /// Only soldiers in SoldOfPlayer are reactivated, while deactivation walks soldiers through
-    /// villages, so the two sets can differ.
+    /// Activation and deactivation both walk SoldOfPlayer, so soldiers without a village are
+    /// included.
     /// </summary>
     private void SetActivePlayer()
     {
@@ -199,16 +204,9 @@ public class TurnManager : GalradorBehavior
 
     private void SetUnActivePlayer()
     {
-        foreach (Transform i in turnPlayer.GetComponent<PlayerBase>().VillOfPlayer)
+        foreach (Transform i in turnPlayer.GetComponent<PlayerBase>().SoldOfPlayer)
         {
-            foreach (Transform j in i.GetComponent<Camp>().SoldiersOfVillage)
-            {
-                // Village soldier slots can hold null, so empty slots are skipped.
-                if (j != null)
-                {
-                    j.GetComponent<SoldierInfo>().SetUnActive();
-                }
-            }
+            i.GetComponent<SoldierInfo>().SetUnActive();
         }
     }
 

@@ -28,6 +28,57 @@ public class BotTests : Play
     }
 
     [Fact]
+    public void ABotHoldingTheFirstTurnPlaysItAtOnce()
+    {
+        NewMatch(1, "click CanvasPlayer1/btnTypePlayer");
+
+        Assert.Equal(Players[1].transform, TurnManager.GetTurn());
+        Assert.Equal("8 (+3)", Text("CanvasTop/imgGold/txtPlayerGold"));
+        Assert.True(GameObject.Find("CanvasTopRight").GetComponent<Canvas>().enabled);
+        Assert.Equal(2, Players[0].GetComponent<Skills>().LstSkill.Count(s => s != ""));
+        Console.SetError(stderr);
+    }
+
+    [Fact]
+    public void ABotConvertsSoldiersWithOrWithoutAVillage()
+    {
+        NewMatch(1);
+        SoldierInfo villager = Spawn("Warrior", 0, 2, 3);
+        Camp village = villager.OfVillage.GetComponent<Camp>();
+        Spawn("Priest", 0, 5, 5);
+        SoldierInfo orphan = Spawn("Warrior", 1, 5, 6);
+        Do("tap 5 5", "tap 5 6");
+        Spawn("Priest", 1, 3, 4);
+        Spawn("Priest", 1, 4, 7);
+
+        Do("click Next Turn");
+
+        Assert.DoesNotContain("Exception", log.ToString());
+        Assert.Equal(Players[0].transform, TurnManager.GetTurn());
+        Assert.All(new[] { villager, orphan }, s => Assert.Equal((Players[1].transform, null), (s.OfPlayer, s.OfVillage)));
+        Assert.DoesNotContain(villager.transform, village.SoldiersOfVillage);
+        Console.SetError(stderr);
+    }
+
+    [Fact]
+    public void ABotPaysTheSkillPriceItChecks()
+    {
+        NewMatch(1);
+        Spawn("Warrior", 1, 4, 6);
+        Players[1].Gold = 4;
+        string Land() => string.Join(" ", Board.BlockOnBoard.Cast<Transform>().Select(t => t.GetComponent<MapBlocksInfo>().TypeBlock).Where(t => t != "camp_block" && t != "village_block"));
+        string land = Land();
+
+        Do("click Next Turn");
+
+        // Two villages: a root skill costs 5 + 2, which leaves nothing for land or soldiers.
+        Assert.Equal(2, Players[1].VillOfPlayer.Count);
+        Assert.Equal(2, Players[1].GetComponent<Skills>().LstSkill.Count(s => s != ""));
+        Assert.Equal((0, land), (Players[1].Gold, Land()));
+        Console.SetError(stderr);
+    }
+
+    [Fact]
     public void ABotsTrainingListDoesNotGrowWithItsTurns()
     {
         NewMatch(1);

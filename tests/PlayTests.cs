@@ -63,6 +63,21 @@ public class PlayTests : Play
     }
 
     [Fact]
+    public void ASoldierWithoutAVillageRestsOnTheOtherPlayersTurn()
+    {
+        NewMatch(1, "type CanvasPlayer2 Bob");
+        Spawn("Priest", 0, 2, 2);
+        SoldierInfo converted = Spawn("Warrior", 1, 2, 3);
+        Do("tap 2 2", "tap 2 3");
+
+        Do("click Next Turn", "tap 2 3");
+
+        Assert.Null(converted.OfVillage);
+        Assert.False(converted.IsActive);
+        Assert.Empty(Object.FindObjectsOfType<Movement>());
+    }
+
+    [Fact]
     public void TheOptionMenuOpensClosesAndSetsTheMusic()
     {
         NewMatch(1);

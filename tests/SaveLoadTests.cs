@@ -92,6 +92,22 @@ public class SaveLoadTests : Play
     }
 
     [Fact]
+    public void ABotWhoseTurnWasSavedPlaysItOnLoad()
+    {
+        NewMatch(1);
+        Do("click Options", "click Save", "click Menu");
+        string[] lines = File.ReadAllLines(SavePath);
+        lines[0] = "2 9 Golden_Goat";
+        File.WriteAllLines(SavePath, lines);
+
+        Do("click Load Game");
+
+        Assert.Equal(Players[0].transform, TurnManager.GetTurn());
+        Assert.Equal("8 (+3)", Text("CanvasTop/imgGold/txtPlayerGold"));
+        Assert.True(GameObject.Find("CanvasTopRight").GetComponent<Canvas>().enabled);
+    }
+
+    [Fact]
     public void LoadGameDoesNothingWithoutASave()
     {
         Do("click Load Game");
