@@ -61,7 +61,8 @@ public abstract class PlayerBase : GalradorBehavior
             villOfPlayer.Add(vill);
             vill.GetComponent<Camp>().OfPlayer = transform;
         }
-        // With the Defend buff, a village taken afterwards gets a defense multiplier of 1.
+        // With the Defend buff, a village taken afterwards gets a defense multiplier of 1 and a
+        // capital 1.5, as Defend gives.
         if (BuffDefend)
         {
             if (vill.GetComponent<Camp>().TypeBlock == "village_block")
@@ -70,7 +71,7 @@ public abstract class PlayerBase : GalradorBehavior
             }
             else
             {
-                vill.GetComponent<Camp>().BuffDEF = 1f;
+                vill.GetComponent<Camp>().BuffDEF = 1.5f;
             }
         }
         goldProduct += vill.GetComponent<Camp>().GoldProduct;

@@ -54,6 +54,7 @@ public class Skills : GalradorBehavior
         if (!CheckSkill(nameSkill))
         {
             LstSkill.Add(nameSkill);
+            SetUpBuffSkill(nameSkill);
         }
     }
 

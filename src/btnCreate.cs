@@ -48,7 +48,9 @@ public class btnCreate : BaseButton
             // count shown.
             if (canv.GetComponent<Canvas>().enabled)
             {
-                string namePlayer = canv.GetComponentInChildren<TMP_InputField>().text;
+                // Words are joined with '_', as in the tribe names, since the save separates fields by
+                // spaces.
+                string namePlayer = canv.GetComponentInChildren<TMP_InputField>().text.Replace(' ', '_');
                 string typePlayer = canv.GetComponentInChildren<btnTypePlayer>().Type;
                 string tribe = canv.GetComponentInChildren<btnTribe>().Tribe;
                 if (tribe == "Random")

@@ -11,10 +11,10 @@ public class SaveLoadTests : Play
 {
     static readonly string SavePath = Path.Combine(Application.dataPath, "Resources", "SaveGame.txt");
 
-    /// <summary>A mid-game match: skills, a conquered camp, a stump, a wounded soldier, a new rider and a bot turn.</summary>
+    /// <summary>A mid-game match: a name with a space, skills, a conquered camp, a stump, a wounded soldier, a new rider and a bot turn.</summary>
     void PlayAWhile()
     {
-        NewMatch(1);
+        NewMatch(1, "type CanvasPlayer1 Ann Lee", "click CanvasPlayer2/btnTypePlayer");
         Skills skills = Players[0].GetComponent<Skills>();
         foreach (string skill in new[] { "Stable", "Road", "Chopping" }) skills.AddSkill(skill);
         Players[0].Gold = 30;

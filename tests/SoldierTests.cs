@@ -49,6 +49,19 @@ public class SoldierTests : Play
     }
 
     [Fact]
+    public void AnEcruEagleClimbsFromTheStart()
+    {
+        NewMatch(1, "click CanvasPlayer1/btnTribe", "click CanvasPlayer1/btnTribe", "click CanvasPlayer1/btnTribe");
+        Spawn("Warrior", 0, 2, 3);
+
+        Do("tap 2 3");
+
+        // Seed 1 has ore at 1,2 and 3,3 and a mountain at 1,4.
+        Assert.Equal("Ecru_Eagle", Players[0].NameTribe);
+        Assert.Equal(8, Object.FindObjectsOfType<Movement>().Length);
+    }
+
+    [Fact]
     public void ARiderTrainedAfterRoadMovesThree()
     {
         NewMatch(1);

@@ -56,12 +56,13 @@ public class VillageTests : Play
     public void TakingTheLastVillageOfAPlayerDefeatsIt()
     {
         NewMatch(1);
+        Learn(0, "Defend");
         Spawn("Warrior", 1, 6, 4);
         Spawn("Warrior", 0, 6, 3);
 
         Do("tap 6 3", "click Conquer them");
 
-        Assert.Equal(Players[0].transform, At(6, 3).OfPlayer);
+        Assert.Equal((Players[0].transform, 1.5f), (At(6, 3).OfPlayer, At(6, 3).BuffDEF));
         Assert.Equal(2, Players[0].VillOfPlayer.Count);
         Assert.Equal((6, 0), (Players[0].GoldProduct, Players[1].GoldProduct));
         Assert.False(Players[1].Alive);
