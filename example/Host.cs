@@ -23,6 +23,8 @@ public class Host
     };
 
     readonly StringWriter output = new StringWriter();
+    TextNotifyCenter notifier;
+    string notice;
     public bool Quit { get; private set; }
 
     public Host()
@@ -72,6 +74,7 @@ public class Host
         {
             output.WriteLine("Cannot do '" + line.Trim() + "': " + e.Message);
         }
+        WatchNotice();
         Settle();
         return output.ToString();
     }
@@ -81,13 +84,28 @@ public class Host
     void Settle()
     {
         int frames = 0;
-        while (Engine.Busy && !Quit && frames++ < MaxFrames) Engine.Frame();
+        while (Engine.Busy && !Quit && frames++ < MaxFrames) Frame();
         if (frames > MaxFrames) output.WriteLine("Still busy after " + MaxFrames + " frames.");
     }
 
     void Frames(int count)
     {
-        for (int i = 0; i < count && !Quit; i++) Engine.Frame();
+        for (int i = 0; i < count && !Quit; i++) Frame();
+    }
+
+    void Frame()
+    {
+        Engine.Frame();
+        WatchNotice();
+    }
+
+    /// <summary>Prints the centre notice when it is shown or its text changes.</summary>
+    void WatchNotice()
+    {
+        if (notifier == null) notifier = UnityEngine.Object.FindObjectsOfType<TextNotifyCenter>().FirstOrDefault();
+        string now = notifier != null && Visible(notifier.gameObject) ? notifier.GetComponent<TMP_Text>().text : null;
+        if (!string.IsNullOrEmpty(now) && now != notice) output.WriteLine("notice: " + now);
+        notice = now;
     }
 
     /// <summary>Under a Canvas, and no Canvas on it or above it disabled.</summary>
@@ -153,14 +171,14 @@ public class Host
     void Drag(Vector3 from, Vector3 to)
     {
         Engine.Mouse(from, true, false);
-        Engine.Frame();
+        Frame();
         for (int i = 1; i <= 10; i++)
         {
             Engine.Mouse(Vector3.Lerp(from, to, i / 10f), false, false);
-            Engine.Frame();
+            Frame();
         }
         Engine.Mouse(to, false, true);
-        Engine.Frame();
+        Frame();
     }
 
     void Show()

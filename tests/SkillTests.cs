@@ -6,7 +6,6 @@ public class SkillTests : Play
 {
     public SkillTests() => NewMatch(1);
 
-    static string Notice => Text("CanvasCenter/txtNotify");
     static Skills SkillsOfA => Players[0].GetComponent<Skills>();
 
     [Fact]
@@ -19,11 +18,11 @@ public class SkillTests : Play
         Do("click Chopping");
         Assert.Equal(("Chopping", "5", "Learn"), (Text("CanvasSkillMenu/skillInfo/imgNameSkill/txtNameSkill"),
             Text("CanvasSkillMenu/skillInfo/txtPrice"), Text("CanvasSkillMenu/skillInfo/btnLearn/Text")));
-        Do("click btnLearn");
+        string shown = Do("click btnLearn");
 
         Assert.True(SkillsOfA.CheckSkill("Chopping"));
         Assert.Equal(0, Players[0].Gold);
-        Assert.Equal("We learned skill: Chopping", Notice);
+        Assert.Contains("notice: We learned skill: Chopping", shown);
         Assert.False(GameObject.Find("CanvasSkillMenu").GetComponent<Canvas>().enabled);
     }
 
@@ -33,16 +32,13 @@ public class SkillTests : Play
         Players[0].AddNewVillage(Board.GetBlockOnBoard(4, 6));
         Do("click Skills", "click Chopping");
         Assert.Equal("7", Text("CanvasSkillMenu/skillInfo/txtPrice"));
-        Do("click btnLearn");
-        Assert.Equal("We need 7 golds to learn this skill", Notice);
+        Assert.Contains("notice: We need 7 golds to learn this skill", Do("click btnLearn"));
 
-        Do("click Sawmill", "click btnLearn");
-        Assert.Equal("We have to learn previous skill!!!", Notice);
+        Assert.Contains("notice: We have to learn previous skill!!!", Do("click Sawmill", "click btnLearn"));
 
         Do("click Hunting");
         Assert.Equal("Learnt", Text("CanvasSkillMenu/skillInfo/btnLearn/Text"));
-        Do("click btnLearn");
-        Assert.Equal("We have already learnt this skill!!!", Notice);
+        Assert.Contains("notice: We have already learnt this skill!!!", Do("click btnLearn"));
         Assert.Equal(5, Players[0].Gold);
         Assert.Equal(new[] { "", "Hunting" }, SkillsOfA.LstSkill);
     }

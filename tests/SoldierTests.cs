@@ -4,8 +4,6 @@ using Xunit;
 
 public class SoldierTests : Play
 {
-    static string Notice => Text("CanvasCenter/txtNotify");
-
     [Fact]
     public void TrainingPutsATiredSoldierWithItsBadgeOnTheVillageForItsPrice()
     {
@@ -34,8 +32,7 @@ public class SoldierTests : Play
         string tapCapital = "tap " + capital.XBoard + " " + capital.YBoard;
         Players[0].Gold = 1;
 
-        Do(tapCapital, "click Warrior");
-        Assert.Equal("Gold not enough!!!", Notice);
+        Assert.Contains("notice: Gold not enough!!!", Do(tapCapital, "click Warrior"));
         Assert.Null(Board.GetSoldierOnBoard(capital.XBoard, capital.YBoard));
 
         Players[0].Gold = 10;

@@ -60,14 +60,14 @@ public class VillageTests : Play
         Spawn("Warrior", 1, 6, 4);
         Spawn("Warrior", 0, 6, 3);
 
-        Do("tap 6 3", "click Conquer them");
+        string shown = Do("tap 6 3", "click Conquer them");
 
         Assert.Equal((Players[0].transform, 1.5f), (At(6, 3).OfPlayer, At(6, 3).BuffDEF));
         Assert.Equal(2, Players[0].VillOfPlayer.Count);
         Assert.Equal((6, 0), (Players[0].GoldProduct, Players[1].GoldProduct));
         Assert.False(Players[1].Alive);
         Assert.Null(Board.GetSoldierOnBoard(6, 4));
-        Assert.Equal("Golden_Goat is defeated!!!", Text("CanvasCenter/txtNotify"));
+        Assert.Contains("notice: Golden_Goat is defeated!!!", shown);
     }
 
     [Fact]
@@ -95,8 +95,7 @@ public class VillageTests : Play
         Do("tap 1 7", "click Foraging");
         Assert.Equal(("soil_block", 3, 1), (Tile(1, 7).TypeBlock, Players[0].Gold, capital.Population));
 
-        Do("tap 1 7", "click Farming");
-        Assert.Equal("We need 5 golds to build a farm", Text("CanvasCenter/txtNotify"));
+        Assert.Contains("notice: We need 5 golds to build a farm", Do("tap 1 7", "click Farming"));
         Players[0].Gold = 10;
         Do("tap 1 7", "click Farming");
         Assert.Equal(("farm_block", 5), (Tile(1, 7).TypeBlock, Players[0].Gold));
