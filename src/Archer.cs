@@ -26,8 +26,6 @@ public class Archer : SoldierInfo
         ATK1 = 2.5f;
         DEF1 = 1.5f;
         COU1 = 3f;
-        // Differs from SoldierContainer, which gives Archer MOV 2 and RAN 1; these values are what
-        // the board uses.
         MOV1 = 1;
         EYE1 = 2;
         RAN1 = 2;

@@ -116,6 +116,8 @@ public class Bot : PlayerBase
         {
             vill.OfPlayer.GetComponent<PlayerBase>().RemoveAVillage(vill.transform);
             sold.OfPlayer.GetComponent<PlayerBase>().AddNewVillage(vill.transform);
+            vill.SetSprite(); // Show the new owner's sprite and income
+            GameObject.FindGameObjectWithTag("Canvas").transform.Find("CanvasTop").GetComponent<TopUI>().SetText();
         }
         else
         {

@@ -137,6 +137,9 @@ public class BtnActionBottom : BaseButton
             camp.OfPlayer.GetComponent<PlayerBase>().RemoveAVillage(villageConquer);
             // add this block to the new 
             conquerer.GetComponent<SoldierInfo>().OfPlayer.GetComponent<PlayerBase>().AddNewVillage(villageConquer);
+            // the new owner's sprite and income
+            camp.SetSprite();
+            GameObject.FindGameObjectWithTag("Canvas").transform.Find("CanvasTop").GetComponent<TopUI>().SetText();
         }
         else
         {

@@ -22,7 +22,6 @@ public class Rider : SoldierInfo
         DEF1 = 2f;
         COU1 = 3f;
         MOV1 = 2;
-        // EYE 2 here, while the table lists EYE 1 for Rider.
         EYE1 = 2;
         RAN1 = 1;
         TYPE1 = 3;

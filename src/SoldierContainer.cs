@@ -12,9 +12,9 @@ public static class SoldierContainer
     private static List<(string name, int HP, float ATK, float DEF, float COU, int MOV, int EYE, int RAN, int price, List<string> skill)> lstSoldiers = new List<(string name, int HP, float ATK, float DEF, float COU, int MOV, int EYE, int RAN, int price, List<string> skill)>()
     {
         ("Warrior",10,2.5f,2f,4f,1,1,1,2,new List<string>() { "Dash", "Control" }),
-        ("Archer",10,2.5f,1.5f,3f,2,2,1,5,new List<string>() { "Dash"}),
+        ("Archer",10,2.5f,1.5f,3f,1,2,2,5,new List<string>() { "Dash"}),
         ("Swordman",15,3.5f,3f,4.5f,1,1,1,10,new List<string>() { "Dash", "Control" }),
-        ("Rider",10,2.5f,2f,3f,2,1,2,3,new List<string>() { "Dash", "Control" ,"Escape"}),
+        ("Rider",10,2.5f,2f,3f,2,2,1,3,new List<string>() { "Dash", "Control" ,"Escape"}),
         ("Priest",10,0,2,0,1,1,1,8,new List<string>() {"Convert", "Heal" }),
     };
     private static List<(string nameSkill, string info)> lstSkillInfo = new List<(string nameSkill, string info)>() {

@@ -69,7 +69,8 @@ public class UIController : GalradorBehavior
         // villages and skills.
         Hide(canvasCenterNotify);
         Hide(canvasTopRight);
-        Hide(canvasBottom);
+        // Bottom.Hide also clears ModeShow, so the next tap on the shown tile shows it again.
+        canvasBottom.GetComponent<Bottom>().Hide();
         Hide(canvasTopLeft);
 
         canvasSkillMenu.GetComponent<SkillMenu>().SetPriceSkill();
@@ -87,7 +88,7 @@ public class UIController : GalradorBehavior
     {
         Hide(canvasCenterNotify);
         Hide(canvasTopRight);
-        Hide(canvasBottom);
+        canvasBottom.GetComponent<Bottom>().Hide();
         Hide(canvasTop);
         Hide(canvasTopLeft);
         Hide(canvasSkillMenu);

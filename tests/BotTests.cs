@@ -61,6 +61,21 @@ public class BotTests : Play
     }
 
     [Fact]
+    public void ABotTakesAnEnemyCapitalAndShowsItsOwnSprite()
+    {
+        NewMatch(1);
+        Spawn("Warrior", 0, 4, 6);
+        Do("tap 4 6", "click Conquer them");
+        Spawn("Warrior", 1, 1, 6);
+
+        Do("click Next Turn");
+
+        Camp capital = Board.GetBlockOnBoard(1, 6).GetComponent<Camp>();
+        Assert.Equal((Players[1].transform, "capGG"), (capital.OfPlayer, capital.GetComponent<SpriteRenderer>().sprite.name));
+        Console.SetError(stderr);
+    }
+
+    [Fact]
     public void ABotPaysTheSkillPriceItChecks()
     {
         NewMatch(1);

@@ -22,6 +22,10 @@ public class PlayTests : Play
         Assert.Equal(("dirt_block", "No Owner!"), (Panel("imgVillage/txtNameVillage"), Panel("imgPop/txtPop")));
         Do("tap 8 8");
         Assert.False(Shown("CanvasBottom"));
+        Do("tap 8 8", "click Skills", "click BtnExitSkillMenu", "tap 8 8");
+        Assert.True(Shown("CanvasBottom"));
+        Do("click Options", "click Return", "tap 8 8");
+        Assert.True(Shown("CanvasBottom"));
 
         Spawn("Warrior", 0, 2, 2);
         Do("tap 2 2");
@@ -37,7 +41,14 @@ public class PlayTests : Play
         Assert.Equal(("Warrior", "10\n2.5\n2\n4", "1\n1\n1\n2"),
             (Text("CanvasSoldierMenu/pnlInfo/txtName"), Text("CanvasSoldierMenu/pnlInfo/txtInfo1"), Text("CanvasSoldierMenu/pnlInfo/txtInfo2")));
 
-        Do("click Priest");
+        foreach (string type in new[] { "Archer", "Swordman", "Rider", "Priest" })
+        {
+            SoldierInfo unit = Spawn(type, 0, 2, 2);
+            Do("click " + type);
+            Assert.Equal((unit.MaxHP1 + "\n" + unit.ATK1 + "\n" + unit.DEF1 + "\n" + unit.COU1, unit.MOV1 + "\n" + unit.EYE1 + "\n" + unit.RAN1 + "\n" + unit.PRICE1),
+                (Text("CanvasSoldierMenu/pnlInfo/txtInfo1"), Text("CanvasSoldierMenu/pnlInfo/txtInfo2")));
+            unit.Die();
+        }
         Assert.Equal("Convert: You can convert enemy to ally.\nHeal: You can heal ally.\n", Text("CanvasSoldierMenu/pnlInfo/txtSkills"));
         Do("click Close");
         Assert.False(Shown("CanvasSoldierMenu"));

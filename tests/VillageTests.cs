@@ -65,6 +65,7 @@ public class VillageTests : Play
         Assert.Equal((Players[0].transform, 1.5f), (At(6, 3).OfPlayer, At(6, 3).BuffDEF));
         Assert.Equal(2, Players[0].VillOfPlayer.Count);
         Assert.Equal((6, 0), (Players[0].GoldProduct, Players[1].GoldProduct));
+        Assert.Equal(("5 (+6)", "capWW"), (Text("CanvasTop/imgGold/txtPlayerGold"), At(6, 3).GetComponent<SpriteRenderer>().sprite.name));
         Assert.False(Players[1].Alive);
         Assert.Null(Board.GetSoldierOnBoard(6, 4));
         Assert.Contains("notice: Golden_Goat is defeated!!!", shown);
