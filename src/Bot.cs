@@ -19,7 +19,8 @@ public class Bot : PlayerBase
     #region THINKING
     public IEnumerator AIPlaying()
     {
-        // A turn given while a match is built or loaded waits a frame, until the board and UI are set up.
+        // A turn given while a match is built or loaded waits a frame, until the board and UI are
+        // set up.
         yield return null;
         GameObject.FindGameObjectWithTag("UIManager").GetComponent<UIController>().HideNT();
         List<Transform> lstVillsOwner = VillOfPlayer;
