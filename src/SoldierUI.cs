@@ -20,7 +20,7 @@ public class SoldierUI : MonoBehaviour
     private void Start()
     {
         ofSoldier = transform.parent.gameObject;
-        transform.localPosition = transform.parent.localPosition;
+        transform.position = transform.parent.position;
         GetChildren();
     }
 

@@ -20,6 +20,7 @@ public class SoldierTests : Play
         SoldierUI badge = soldier.GetComponentInChildren<SoldierUI>();
         Assert.Equal("emblem[0]", badge.GetComponentInChildren<UnityEngine.UI.Image>().sprite.name);
         Assert.Equal("10", badge.GetComponentInChildren<TMPro.TMP_Text>().text);
+        Assert.Equal(soldier.transform.position, badge.GetComponentInChildren<TMPro.TMP_Text>().transform.position);
         Do("click Next Turn");
         Assert.True(soldier.IsActive);
     }
