@@ -87,6 +87,7 @@ public abstract class PlayerBase : GalradorBehavior
         {
             villOfPlayer.Remove(vill);
             vill.GetComponent<Camp>().OfPlayer = null;
+            numOfVillage--;
         }
         if (BuffDefend == true)
         {

@@ -90,6 +90,15 @@ public class BotTests : Play
         Assert.Equal(2, Players[1].VillOfPlayer.Count);
         Assert.Equal(2, Players[1].GetComponent<Skills>().LstSkill.Count(s => s != ""));
         Assert.Equal((0, land), (Players[1].Gold, Land()));
+
+        // Its capital taken, the bot holds one village again: a root skill costs 5.
+        Spawn("Warrior", 0, 6, 3);
+        Do("tap 6 3", "click Conquer them");
+        Players[1].Gold = 3;
+        Do("click Next Turn");
+
+        Assert.Single(Players[1].VillOfPlayer);
+        Assert.Equal((3, 0), (Players[1].GetComponent<Skills>().LstSkill.Count(s => s != ""), Players[1].Gold));
         Console.SetError(stderr);
     }
 
