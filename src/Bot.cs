@@ -352,7 +352,7 @@ public class Bot : PlayerBase
         (int, int) posToArrive = (sold.XBoard, sold.YBoard);
         foreach (Camp v in lstVills)
         {
-            if (smallestDistance >= Mathf.Sqrt(Math.Abs(v.XBoard - sold.XBoard) * Math.Abs(v.XBoard - sold.XBoard) + Math.Abs(v.YBoard - sold.YBoard) * Math.Abs(v.YBoard - sold.YBoard)))
+            if (v.OfPlayer != transform && smallestDistance >= Mathf.Sqrt(Math.Abs(v.XBoard - sold.XBoard) * Math.Abs(v.XBoard - sold.XBoard) + Math.Abs(v.YBoard - sold.YBoard) * Math.Abs(v.YBoard - sold.YBoard)))
             {
                 nearestEnemy = v;
                 // The test compares against a Euclidean distance, but the stored value is the
@@ -370,10 +370,11 @@ public class Bot : PlayerBase
                     if (!BuffClimbing)
                         if (board.GetBlockOnBoard(i, j).GetComponent<Mountains>() || board.GetBlockOnBoard(i, j).GetComponent<OreMountain>())
                             continue;
-                    // This compares the soldier's current distance, not candidate (i, j). So when
-                    // it passes, the last free tile scanned is picked.
-                    if (Mathf.Sqrt(Math.Abs(nearestEnemy.XBoard - sold.XBoard) * Math.Abs(nearestEnemy.XBoard - sold.XBoard) + Math.Abs(nearestEnemy.YBoard - sold.YBoard) * Math.Abs(nearestEnemy.YBoard - sold.YBoard)) <= smallestDistance)
+                    // Keeps the free tile closest to the enemy, by the larger axis distance that
+                    // smallestDistance holds.
+                    if (Mathf.Max(Math.Abs(nearestEnemy.XBoard - i), Math.Abs(nearestEnemy.YBoard - j)) <= smallestDistance)
                     {
+                        smallestDistance = Mathf.Max(Math.Abs(nearestEnemy.XBoard - i), Math.Abs(nearestEnemy.YBoard - j));
                         posToArrive = (i, j);
                     }
                 }

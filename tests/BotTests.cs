@@ -76,6 +76,19 @@ public class BotTests : Play
     }
 
     [Fact]
+    public void ABotSoldierFarFromCampsStepsTowardTheEnemyCapital()
+    {
+        NewMatch(1);
+        SoldierInfo soldier = Spawn("Warrior", 1, 6, 1);
+
+        Do("click Next Turn");
+
+        // From 6,1 the human capital at 1,6 is 5 steps away; 5,2 is the only tile 4 steps away.
+        Assert.Equal((5, 2), (soldier.XBoard, soldier.YBoard));
+        Console.SetError(stderr);
+    }
+
+    [Fact]
     public void ABotPaysTheSkillPriceItChecks()
     {
         NewMatch(1);
