@@ -249,6 +249,7 @@ public class Bot : PlayerBase
             }
             AudioContainer.TurnAudio("mConvert");
             yield return Convert(theBest);
+            sold.SetUnActive();
         }
         else if (allies.Count > 0)
         {
