@@ -4,15 +4,15 @@ using TMPro;
 using System;
 
 /// <summary>
-/// Reads the "Result" PlayerPrefs string, split on spaces: the first word is Win or something else,
-/// and the second word is the player name.
+/// Reads the "Result" PlayerPrefs string, split at its first space: the first word is Win or
+/// something else, and the rest is the player name.
 /// </summary>
 public class Win_Loss : GalradorBehavior
 {
 
     protected override void Start()
     {
-        string[] result = PlayerPrefs.GetString("Result").Split(' ');
+        string[] result = PlayerPrefs.GetString("Result").Split(new char[] { ' ' }, 2);
         // Reading result[1] throws when the string has fewer than two words. Split never returns
         // null entries, so that check is always true.
         if (result[0] == "Win")

@@ -112,7 +112,7 @@ public class PlayTests : Play
     {
         NewMatch(1);
         Do("click Options", "click Surrender");
-        Assert.Equal(("Loss", "Your conquered you!"), (Text("imgTopic/txtShow"), Text("imgIndex/txtPlayer")));
+        Assert.Equal(("Loss", "Your weak conquered you!"), (Text("imgTopic/txtShow"), Text("imgIndex/txtPlayer")));
         Assert.Equal("audioClips[1]", GameObject.Find("Audio").GetComponentsInChildren<AudioSource>().Single(a => a.isPlaying).clip.name);
 
         Do("click Menu");
