@@ -373,7 +373,7 @@ public class Bot : PlayerBase
                             continue;
                     // Keeps the free tile closest to the enemy, by the larger axis distance that
                     // smallestDistance holds.
-                    if (Mathf.Max(Math.Abs(nearestEnemy.XBoard - i), Math.Abs(nearestEnemy.YBoard - j)) <= smallestDistance)
+                    if (nearestEnemy != null && Mathf.Max(Math.Abs(nearestEnemy.XBoard - i), Math.Abs(nearestEnemy.YBoard - j)) <= smallestDistance)
                     {
                         smallestDistance = Mathf.Max(Math.Abs(nearestEnemy.XBoard - i), Math.Abs(nearestEnemy.YBoard - j));
                         posToArrive = (i, j);

@@ -89,6 +89,23 @@ public class BotTests : Play
     }
 
     [Fact]
+    public void ABotThatTakesEveryVillageFinishesItsTurnAndWins()
+    {
+        NewMatch(1);
+        foreach ((int x, int y) in new[] { (1, 1), (4, 6), (7, 6), (1, 6) })
+            Spawn("Warrior", 1, x, y);
+        SoldierInfo last = Spawn("Warrior", 1, 8, 0);
+
+        Do("click Next Turn");
+
+        // With no village left to head for, the last soldier steps to the first free tile it can
+        // stand on: 7,0 is a mountain.
+        Assert.Equal((7, 1), (last.XBoard, last.YBoard));
+        Assert.Equal("WinLossScene", Engine.SceneName);
+        Console.SetError(stderr);
+    }
+
+    [Fact]
     public void ABotPaysTheSkillPriceItChecks()
     {
         NewMatch(1);
