@@ -150,9 +150,9 @@ public class Attackment : Movement
         float DEF;
         float point;
 
-        float hpAttack = (float)attacker.HP1 / (float)attacker.MaxHP1;
+        float hpAttack = (float)attacker.HP1 / attacker.MaxHP1;
         DEF = defender.DEF1;
-        float hpDefense = (float)defender.HP1 / (float)defender.MaxHP1;
+        float hpDefense = (float)defender.HP1 / defender.MaxHP1;
 
         // Assault adds +1 ATK when attacking from meat or forest tiles, and high sight adds +1
         // from mountain or ore tiles.
@@ -230,9 +230,9 @@ public class Attackment : Movement
         float COU;
         float DEF;
         float point;
-        float hpProduct = (float)defender.HP1 / (float)defender.MaxHP1;
+        float hpProduct = (float)defender.HP1 / defender.MaxHP1;
         DEF = attacker.DEF1;
-        float hpDefense = (float)attacker.HP1 / (float)attacker.MaxHP1;
+        float hpDefense = (float)attacker.HP1 / attacker.MaxHP1;
         COU = defender.COU1;
         Debug.Log(defender.HP1 + " " + hpProduct + " " + hpDefense);
         point = COU * hpProduct * 5 * (1 - DEF * hpDefense * 10 / 50);

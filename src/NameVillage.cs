@@ -21,8 +21,8 @@ public class NameVillage : GalradorBehavior
     /// </summary>
     void ReadList()
     {
-        TextAsset textAsset = (TextAsset)Resources.Load<TextAsset>("NameVillage");
-        if(textAsset!= (TextAsset)null){
+        TextAsset textAsset = Resources.Load<TextAsset>("NameVillage");
+        if(textAsset!= null){
             line = textAsset.text.Split('\n');
             return;
         }
