@@ -22,18 +22,18 @@ public class PlayerManager : GalradorBehavior
         NumPlayerAlive = players.Count;
     }
 
-    public void AddPlayer(Transform namePlayer)
+    public void AddPlayer(Transform player)
     {
-        if (CheckPlayer(namePlayer) == false)
+        if (CheckPlayer(player) == false)
         {
-            players.Add(namePlayer);
+            players.Add(player);
             NumPlayer = players.Count;
             // Every addition resets the alive count to the full list size.
             numPlayerAlive = players.Count;
         }
         else
         {
-            Debug.LogWarning("Already having player with name:" + namePlayer);
+            Debug.LogWarning("Already having player with name:" + player);
         }
     }
 
@@ -41,16 +41,16 @@ public class PlayerManager : GalradorBehavior
     /// After a removal only the alive count follows the list; NumPlayer keeps the total that
     /// joined.
     /// </summary>
-    public void DeletePlayer( Transform namePlayer)
+    public void DeletePlayer( Transform player)
     {
-        if (CheckPlayer(namePlayer) == true)
+        if (CheckPlayer(player) == true)
         {
-            players.Remove(namePlayer);
+            players.Remove(player);
             NumPlayerAlive = players.Count;
         }
         else
         {
-            Debug.LogWarning("Cannot find player with name:" + namePlayer);
+            Debug.LogWarning("Cannot find player with name:" + player);
         }
     }
 
@@ -70,9 +70,9 @@ public class PlayerManager : GalradorBehavior
 
     }
 
-    public bool CheckPlayer(Transform namePlayer)
+    public bool CheckPlayer(Transform player)
     {
-        if ((players != null) && (players.Contains(namePlayer)))
+        if ((players != null) && (players.Contains(player)))
         {
             return true;
         }
