@@ -157,7 +157,7 @@ public class Bot : PlayerBase
                             // The check against lstEnemies keeps each enemy only once, with the
                             // first free tile found that reaches it. So newPos is that first tile,
                             // not the closest or safest one.
-                            if (board.PositionIsOnBoard(x, y) && board.GetSoldierOnBoard(x, y) != null && board.GetSoldierOnBoard(x, y).GetComponent<SoldierInfo>().OfPlayer != this.transform && !lstEnemies.Exists(skills => skills.Item3 == board.GetSoldierOnBoard(x,y))) //If there is an enemy not listed yet
+                            if (board.PositionIsOnBoard(x, y) && board.GetSoldierOnBoard(x, y) != null && board.GetSoldierOnBoard(x, y).GetComponent<SoldierInfo>().OfPlayer != this.transform && !lstEnemies.Exists(enemy => enemy.Item3 == board.GetSoldierOnBoard(x,y))) //If there is an enemy not listed yet
                             {
                                 lstEnemies.Add((i, j, board.GetSoldierOnBoard(x, y))); //Add enemies onto list
                             }
@@ -596,16 +596,16 @@ public class Bot : PlayerBase
         // other lookups during the move see neither cell.
         board.SetSoldierEmptyOnBoard(sold.transform);
         float startTime = Time.time;
-        float endTime = startTime;
+        float elapsedTime = startTime;
         Vector3 oldPos = solds.position;
         Vector3 newPos = board.GetCoordinate(pos.x, pos.y);
 
         while (Time.time - startTime < timeT)
         {
-            endTime = Time.time - startTime;
+            elapsedTime = Time.time - startTime;
             // Lerp clamps t at 1, and the final position is set through SetMapCoordinates after
             // the loop anyway.
-            solds.position = Vector3.Lerp(oldPos, newPos, endTime / timeT);
+            solds.position = Vector3.Lerp(oldPos, newPos, elapsedTime / timeT);
             yield return null;
         }
 
@@ -634,13 +634,13 @@ public class Bot : PlayerBase
         if (atk.GetComponent<SoldierInfo>().TypeSoldier == "Archer")
         {
             GameObject arr = Instantiate(arrow, oldPos, Quaternion.identity);
-            float endTime = Time.time - startTime;
+            float elapsedTime = Time.time - startTime;
             while (Time.time - startTime < timeT /2)
             {
-                endTime = Time.time - startTime;
+                elapsedTime = Time.time - startTime;
                 // The arrow flies for half of timeT, which is why the time is doubled so t reaches
                 // 1.
-                arr.transform.position = Vector3.Lerp(oldPos, newPos, 2 * endTime / timeT);
+                arr.transform.position = Vector3.Lerp(oldPos, newPos, 2 * elapsedTime / timeT);
                 yield return null;
             }
             Destroy(arr);
@@ -649,16 +649,16 @@ public class Bot : PlayerBase
         {
             while (Time.time - startTime < timeT / 2)
             {
-                float endTime = Time.time - startTime;
-                atk.position = Vector3.Lerp(oldPos, newPos, 2 * endTime / timeT);
+                float elapsedTime = Time.time - startTime;
+                atk.position = Vector3.Lerp(oldPos, newPos, 2 * elapsedTime / timeT);
                 yield return null;
             }
 
             startTime = Time.time;
             while (Time.time - startTime < timeT / 2)
             {
-                float endTime = Time.time - startTime;
-                atk.position = Vector3.Lerp(newPos, oldPos, 2 * endTime / timeT);
+                float elapsedTime = Time.time - startTime;
+                atk.position = Vector3.Lerp(newPos, oldPos, 2 * elapsedTime / timeT);
                 yield return null;
             }
         }
@@ -713,19 +713,19 @@ public class Bot : PlayerBase
         float startTime = Time.time;
         Vector3 oldPos = defender.transform.position;
         Vector3 newPos = attacker.transform.position;
-        float endTime = Time.time - startTime;
+        float elapsedTime = Time.time - startTime;
         while (Time.time - startTime < timeT / 2)
         {
-            endTime = Time.time - startTime;
-            defender.transform.position = Vector3.Lerp(oldPos, newPos, 2 * endTime / timeT);
+            elapsedTime = Time.time - startTime;
+            defender.transform.position = Vector3.Lerp(oldPos, newPos, 2 * elapsedTime / timeT);
             yield return null;
         }
 
         startTime = Time.time;
         while (Time.time - startTime < timeT / 2)
         {
-            endTime = Time.time - startTime;
-            defender.transform.position = Vector3.Lerp(newPos, oldPos, 2 * endTime / timeT);
+            elapsedTime = Time.time - startTime;
+            defender.transform.position = Vector3.Lerp(newPos, oldPos, 2 * elapsedTime / timeT);
             yield return null;
         }
 
