@@ -10,23 +10,23 @@ public class AudioResult : GalradorBehavior
     public void Win()
     {
         // Each call adds a new AudioSource, so repeated calls stack sources on the object.
-        AudioSource audior = gameObject.AddComponent<AudioSource>();
-        audior.clip = audioClips[0];
-        audior.loop = true;
-        audior.Play();
+        AudioSource audioSource = gameObject.AddComponent<AudioSource>();
+        audioSource.clip = audioClips[0];
+        audioSource.loop = true;
+        audioSource.Play();
     }
     public void Loss()
     {
-        AudioSource audior = gameObject.AddComponent<AudioSource>();
-        audior.clip = audioClips[1];
-        audior.loop = true;
-        audior.Play();
+        AudioSource audioSource = gameObject.AddComponent<AudioSource>();
+        audioSource.clip = audioClips[1];
+        audioSource.loop = true;
+        audioSource.Play();
     }
     public void Click()
     {
-        AudioSource audior = gameObject.AddComponent<AudioSource>();
-        audior.clip = audioClips[2];
-        audior.loop = false;
-        audior.Play();
+        AudioSource audioSource = gameObject.AddComponent<AudioSource>();
+        audioSource.clip = audioClips[2];
+        audioSource.loop = false;
+        audioSource.Play();
     }
 }
