@@ -36,22 +36,22 @@ public class GameGenerator : MonoBehaviour
     /// </summary>
     protected void GenerateMap()
     {
-        int i = 0;
+        int numVillages = 0;
         BoardManager board = GameObject.FindGameObjectWithTag("Manager").GetComponentInChildren<BoardManager>();
         SpawnController spawnController = GameObject.FindGameObjectWithTag("Manager").GetComponentInChildren<SpawnController>();
 
         // Spawn oreginal Blocks
-        for (int i1 = 0; i1 < sizeMap; i1++)
+        for (int i = 0; i < sizeMap; i++)
         {
             for (int j = 0; j < sizeMap; j++)
             {
 
-                if (board.GetBlockOnBoard(i1, j) == null)
+                if (board.GetBlockOnBoard(i, j) == null)
                 {
                     // Random.Range with ints excludes max, so Ran(1, 14) gives 1..13; the modulo
                     // keeps the result in 1..14 for SetRandomMap. Example: Ran gives 3 at (2, 1):
                     // 3*2*2+1+1 = 14, 14 % 14 + 1 = 1, dirt.
-                    spawnController.SpawnBlock(SetRandomMap((Ran(1, 14) * i1 * i1 + j + j) % 14 + 1), null, "", i1, j);
+                    spawnController.SpawnBlock(SetRandomMap((Ran(1, 14) * i * i + j + j) % 14 + 1), null, "", i, j);
                 }
             }
         }
@@ -84,40 +84,40 @@ public class GameGenerator : MonoBehaviour
             capital.x = x;
             capital.y = y;
             lstCapital.Add(capital);
-            // The count i becomes NumVillages, so every capital and camp adds one.
-            i++;
+            // Every capital and camp adds one to the village count.
+            numVillages++;
         }
         // Capitals are matched to players by list order, so capitals[i] goes to the i-th
         // PlayerBase under the "Players" object.
         SetCapitalPlayer(lstCapital);
 
         // Spawn camp Blocks
-        for (int i1 = 1; i1 < sizeMap - 1; i1++)
+        for (int i = 1; i < sizeMap - 1; i++)
         {
             for (int j = 1; j < sizeMap - 1; j++)
             {
-                capital.x = i1;
+                capital.x = i;
                 capital.y = j;
                 // Ran(1, 2) always returns 1, so every cell that passes the spacing check becomes
                 // a camp.
                 if (IsCanBeCamp(capital, lstCapital) && Ran(1, 2) == 1)
                 {
-                    Transform block1 = board.GetBlockOnBoard(i1, j);
+                    Transform block1 = board.GetBlockOnBoard(i, j);
                     board.SetBlockEmptyOnBoard(block1);
                     DestroyController.Destroyer(block1.gameObject);
                     // Added before spawning so later cells in this loop are spaced away from this
                     // camp too.
                     lstCapital.Add(capital);
-                    spawnController.SpawnBlock("camp_block", null, "", i1, j);
-                    capital.x = i1;
+                    spawnController.SpawnBlock("camp_block", null, "", i, j);
+                    capital.x = i;
                     capital.y = j;
                     lstCapital.Add(capital);
-                    i++;
+                    numVillages++;
                 }
             }
         }
 
-        GameObject.FindGameObjectWithTag("Manager").GetComponentInChildren<BoardManager>().NumVillages = i;
+        GameObject.FindGameObjectWithTag("Manager").GetComponentInChildren<BoardManager>().NumVillages = numVillages;
     }
 
     /// <summary>
