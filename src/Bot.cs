@@ -329,11 +329,10 @@ public class Bot : PlayerBase
         }
 
 
-        (int, int) toCompare = posToArrive;
-        (int, int) newPos = (sold.XBoard, sold.YBoard);
+        (int, int) currentPos = (sold.XBoard, sold.YBoard);
         // The soldier only moves and ends its turn if a better tile was found. If not, it stays
         // active for AICheckEnemyToArrive.
-        if (toCompare != newPos)
+        if (posToArrive != currentPos)
         {
             if (nearestVillage != null)
             {
@@ -381,9 +380,8 @@ public class Bot : PlayerBase
                 }
             }
         }
-        (int, int) toCompare = posToArrive;
-        (int, int) newPos = (sold.XBoard, sold.YBoard);
-        if (toCompare != newPos && nearestEnemy != null)
+        (int, int) currentPos = (sold.XBoard, sold.YBoard);
+        if (posToArrive != currentPos && nearestEnemy != null)
         {
             yield return Move(solds, posToArrive);
             sold.SetUnActive();
