@@ -60,18 +60,18 @@ public class LoadGame : GalradorBehavior
         // starts at 0 and is rebuilt from the villages added below.
         for (int i = 1; i <= nPlayers; i++)
         {
-            List<string> lstNameVill = new List<string>();
+            List<string> lstSkill = new List<string>();
             string[] line = lines[i].Split(' ');
-            string typeOfBlock = line[0];
-            bool isCpu = StringToBool(line[1]);
+            string namePlayer = line[0];
+            bool isHuman = StringToBool(line[1]);
             string tribe = line[2];
-            bool random = StringToBool(line[3]);
+            bool alive = StringToBool(line[3]);
             int gold = int.Parse(line[4]);
             for (int j = 6; j < line.Length; j++)
             {
-                lstNameVill.Add(line[j]);
+                lstSkill.Add(line[j]);
             }
-            spawnPlayer.SpawnPlayer(typeOfBlock, tribe, isCpu, random, gold, 0, lstNameVill);
+            spawnPlayer.SpawnPlayer(namePlayer, tribe, isHuman, alive, gold, 0, lstSkill);
         }
 
         PlayerManager playerManager = GameObject.FindGameObjectWithTag("Manager").GetComponentInChildren<PlayerManager>();
@@ -114,7 +114,7 @@ public class LoadGame : GalradorBehavior
                     int gold = int.Parse(line[6]);
                     int pop = int.Parse(line[7]);
 
-                    Camp villScript = board.GetBlockOnBoard(x, y).GetComponent<Camp>(); ;
+                    Camp villScript = board.GetBlockOnBoard(x, y).GetComponent<Camp>();
                     if (!lstVillScene.Contains(board.GetBlockOnBoard(x, y)))
                     {
                         lstVillScene.Add(board.GetBlockOnBoard(x, y));
@@ -220,13 +220,13 @@ public class LoadGame : GalradorBehavior
     /// Only exact "True" gives true; anything else, including a value with a trailing '\r', gives
     /// false.
     /// </summary>
-    private bool StringToBool(string hihi)
+    private bool StringToBool(string value)
     {
-        if (hihi == "True")
+        if (value == "True")
         {
             return true;
         }
-        else if (hihi == "False")
+        else if (value == "False")
         {
             return false;
         }
@@ -234,13 +234,11 @@ public class LoadGame : GalradorBehavior
         return false;
     }
 
-    // Hàm để tìm UnityEngine.Transform có NameVillage trùng với input
-    private UnityEngine.Transform GetVillByName(string nameVill, List<UnityEngine.Transform> lstVill)
+    // Hàm để tìm Transform có NameVillage trùng với input
+    private Transform GetVillByName(string nameVill, List<Transform> lstVill)
     {
-        foreach (UnityEngine.Transform element in lstVill)
+        foreach (Transform villageTransform in lstVill)
         {
-            UnityEngine.Transform villageTransform = element;
-
             if (villageTransform.GetComponent<Camp>().NameVillage == nameVill)
             {
                 return villageTransform;
