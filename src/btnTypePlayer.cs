@@ -55,7 +55,6 @@ public class btnTypePlayer : BaseButton
     }
     private void SetImage()
     {
-        TMP_Text txt = GetComponentInChildren<TMP_Text>();
         Transform child = transform.Find("Image");
         Image image = child.GetComponent<Image>();
         switch (type)
