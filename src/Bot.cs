@@ -594,13 +594,12 @@ public class Bot : PlayerBase
         // other lookups during the move see neither cell.
         board.SetSoldierEmptyOnBoard(sold.transform);
         float startTime = Time.time;
-        float elapsedTime = startTime;
         Vector3 oldPos = solds.position;
         Vector3 newPos = board.GetCoordinate(pos.x, pos.y);
 
         while (Time.time - startTime < timeT)
         {
-            elapsedTime = Time.time - startTime;
+            float elapsedTime = Time.time - startTime;
             // Lerp clamps t at 1, and the final position is set through SetMapCoordinates after
             // the loop anyway.
             solds.position = Vector3.Lerp(oldPos, newPos, elapsedTime / timeT);
